@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace SciChartSimpleControl
+{
+    public partial class App : Application
+    {
+    }
+}
