@@ -5,17 +5,14 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Microsoft.Win32;
 using SciChart.Charting.ChartModifiers;
-using SciChart.Charting.Common.Extensions;
 using SciChart.Charting.Common.Helpers;
 using SciChart.Charting.Model.ChartSeries;
 using SciChart.Charting.Model.DataSeries;
 using SciChart.Charting.Visuals;
 using SciChart.Charting.Visuals.Annotations;
 using SciChart.Charting.Visuals.Axes;
-using SciChart.Charting.Visuals.PointMarkers;
 using SciChart.Charting.Visuals.RenderableSeries;
 using SciChart.Core;
-using SciChart.Drawing.Common;
 using SciChartSimpleControl.SciChartSurfaceControl.ViewModel;
 using TikFramework.View;
 

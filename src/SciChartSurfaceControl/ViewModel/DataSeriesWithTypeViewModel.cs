@@ -2,9 +2,7 @@ using System;
 using SciChart.Charting.Model.ChartSeries;
 using SciChart.Charting.Model.DataSeries;
 using SciChartSimpleControl.SciChartSurfaceControl.Model;
-using TikFramework.Model;
 using TikFramework.ViewModel;
-using Colors = SciChart.Drawing.Common.Colors;
 
 namespace SciChartSimpleControl.SciChartSurfaceControl.ViewModel
 {
