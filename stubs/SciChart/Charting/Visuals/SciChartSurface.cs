@@ -33,6 +33,7 @@ namespace SciChart.Charting.Visuals
         public static readonly DependencyProperty ChartTitleProperty = DependencyProperty.Register(
             nameof(ChartTitle), typeof(string), typeof(SciChartSurface));
 
+        private readonly AxisCollection _yAxes = new AxisCollection();
         private UIElement _chartModifier;
 
         /// <summary>
@@ -43,7 +44,6 @@ namespace SciChart.Charting.Visuals
             Background = Brushes.Transparent;
             GridLinesPanel = new Grid();
             Children.Add(GridLinesPanel);
-            YAxes = new AxisCollection();
         }
 
         public IEnumerable<IRenderableSeriesViewModel> RenderableSeries
@@ -58,7 +58,10 @@ namespace SciChart.Charting.Visuals
             set { SetValue(XAxesProperty, value); }
         }
 
-        public AxisCollection YAxes { get; private set; }
+        public AxisCollection YAxes
+        {
+            get { return _yAxes; }
+        }
 
         public IEnumerable<IAnnotationViewModel> Annotations
         {
