@@ -141,6 +141,7 @@ namespace SciChartSimpleControl.SciChartSurfaceControl.ViewModel
             {
                 Set(ref _ControlChartType, value, nameof(ControlChartType));
                 UpdateXAxisType();
+                UpdateDataSeries();
             }
         }
 
@@ -289,8 +290,8 @@ namespace SciChartSimpleControl.SciChartSurfaceControl.ViewModel
 
         private void OnItemPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
-            // Reacts only to these property names; other changes on an item do not redraw.
-            if (e.PropertyName == "ConvertedValue" || e.PropertyName == "ConvertedValues")
+            // A new RawValue or HistoricalValues redraws; other changes on an item do not.
+            if (e.PropertyName == nameof(WrappedValuesViewModel.RawValue) || e.PropertyName == nameof(WrappedValuesViewModel.HistoricalValues))
                 UpdateDataSeries();
         }
 

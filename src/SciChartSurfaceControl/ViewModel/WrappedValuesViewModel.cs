@@ -11,8 +11,20 @@ namespace SciChartSimpleControl.SciChartSurfaceControl.ViewModel
     public class WrappedValuesViewModel : BaseViewModel
     {
         public string SeriesName { get; set; }
-        public double[] RawValue { get; set; }
-        public List<DateTimeDoubleValue> HistoricalValues { get; set; }
+
+        private double[] _RawValue;
+        public double[] RawValue
+        {
+            get { return _RawValue; }
+            set { Set(ref _RawValue, value, nameof(RawValue)); }
+        }
+
+        private List<DateTimeDoubleValue> _HistoricalValues;
+        public List<DateTimeDoubleValue> HistoricalValues
+        {
+            get { return _HistoricalValues; }
+            set { Set(ref _HistoricalValues, value, nameof(HistoricalValues)); }
+        }
 
         public WrappedValuesViewModel()
         {
