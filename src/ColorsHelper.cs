@@ -85,17 +85,18 @@ namespace SciChartSimpleControl
         }
 
         /// <summary>
-        /// Picks a random palette entry and returns it if it is not in UsedColors. Otherwise it
-        /// retries recursively, falling back to a random colour only when UsedColors is as large as
-        /// the palette.
+        /// Picks a random palette entry and, if it is not in UsedColors, records it there and returns
+        /// it. Otherwise it retries recursively, falling back to a random colour only when UsedColors
+        /// is as large as the palette.
         /// </summary>
         private Color GetPredefinedColor()
         {
 
-	        int colorIndex = _random.Next(0, indexColorsTwo.Length - 1);
+	        int colorIndex = _random.Next(0, indexColorsTwo.Length);
 	        var pickedColor = (Color) ColorConverter.ConvertFromString(indexColorsTwo[colorIndex]);
 	        if (!UsedColors.Contains(pickedColor))
 	        {
+		        UsedColors.Add(pickedColor);
 		        return pickedColor;
 	        }
 
