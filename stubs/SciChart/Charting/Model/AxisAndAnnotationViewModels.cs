@@ -10,16 +10,18 @@ namespace SciChart.Charting.Model.ChartSeries
         AutoRange AutoRange { get; set; }
     }
 
-    public class NumericAxisViewModel : IAxisViewModel
+    public abstract class AxisBaseViewModel : IAxisViewModel
     {
         public string Id { get; set; }
         public AutoRange AutoRange { get; set; }
     }
 
-    public class DateTimeAxisViewModel : IAxisViewModel
+    public class NumericAxisViewModel : AxisBaseViewModel
     {
-        public string Id { get; set; }
-        public AutoRange AutoRange { get; set; }
+    }
+
+    public class DateTimeAxisViewModel : AxisBaseViewModel
+    {
     }
 
     /// <summary>
