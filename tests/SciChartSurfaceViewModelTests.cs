@@ -173,6 +173,10 @@ namespace SciChartSimpleControl.Tests
 
             Assert.Equal(2.5, Assert.Single(viewModel.AnnotationsCollection).X1);
             Assert.Null(viewModel.GetSlicesDates());
+
+            // A slice from Array has no date once the type is History.
+            viewModel.ControlChartType = ChartTypes.History;
+            Assert.Empty(viewModel.GetSlicesDates());
         }
 
         [Fact]

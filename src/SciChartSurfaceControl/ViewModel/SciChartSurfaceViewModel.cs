@@ -171,8 +171,8 @@ namespace SciChartSimpleControl.SciChartSurfaceControl.ViewModel
         }
 
         /// <summary>
-        /// Returns null for any chart type other than History, because only there do slice X1
-        /// values hold DateTime.
+        /// Returns null for any chart type other than History, because only there are slices
+        /// added with a DateTime X1.
         /// </summary>
         public List<DateTime> GetSlicesDates()
         {
@@ -181,9 +181,9 @@ namespace SciChartSimpleControl.SciChartSurfaceControl.ViewModel
                 return null;
             }
 
-            // The cast assumes every annotation was added with a DateTime X1, which
-            // AddSliceCommandExecute does only while the type is History.
-            var dates = AnnotationsCollection.Select(x => (DateTime)x.X1).ToList();
+            // Slices added while the type was Array or Radial hold a double X1 and have no date,
+            // so they are skipped.
+            var dates = AnnotationsCollection.Select(x => x.X1).OfType<DateTime>().ToList();
             return dates;
         }
 
