@@ -264,8 +264,8 @@ namespace SciChartSimpleControl.SciChartSurfaceControl.ViewModel
         }
         /// <summary>
         /// Subscribes to newly added items and unsubscribes from removed ones, then rebuilds every
-        /// series. A Reset from Clear() puts nothing in OldItems, so handlers on cleared items stay
-        /// attached.
+        /// series. A Reset from Clear() puts nothing in OldItems, so a cleared item is unsubscribed
+        /// by OnItemPropertyChanged on its next change.
         /// </summary>
         private void ValuesCollection_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
@@ -290,6 +290,13 @@ namespace SciChartSimpleControl.SciChartSurfaceControl.ViewModel
 
         private void OnItemPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
+            var item = (WrappedValuesViewModel)sender;
+            if (!ValuesCollection.Contains(item))
+            {
+                item.PropertyChanged -= OnItemPropertyChanged;
+                return;
+            }
+
             // A new RawValue or HistoricalValues redraws; other changes on an item do not.
             if (e.PropertyName == nameof(WrappedValuesViewModel.RawValue) || e.PropertyName == nameof(WrappedValuesViewModel.HistoricalValues))
                 UpdateDataSeries();
