@@ -20,6 +20,11 @@ namespace SciChartSimpleControl.SciChartSurfaceControl.View
 {
     public partial class SciChartSurfaceView : BaseControl<SciChartSurfaceViewModel>, ISciChartSurfaceControlView
     {
+        /// <summary>
+        /// The handler waiting for the click that places a slice, or null when none is armed.
+        /// </summary>
+        private MouseButtonEventHandler _pendingSliceClick;
+
         public SciChartSurfaceView()
         {
             InitializeComponent();
@@ -70,10 +75,15 @@ namespace SciChartSimpleControl.SciChartSurfaceControl.View
         /// <summary>
         /// Adding a slice takes two clicks: the button arms the handler, and the next left-button
         /// release on this control places the slice. Nothing is armed when the surface has no Y
-        /// axes.
+        /// axes, and a press while a handler is already armed is ignored.
         /// </summary>
         private void CreateSliceClick(object sender, RoutedEventArgs e)
         {
+            if (_pendingSliceClick != null)
+            {
+                return;
+            }
+
             // The zoom state is captured before it is forced on, so the handler can restore it.
             bool zoomstate = ViewModel.ZoomEnabled;
             if (SciChartSurfaceInstance.YAxes.Count != 0)
@@ -88,6 +98,7 @@ namespace SciChartSimpleControl.SciChartSurfaceControl.View
                                      // The handler detaches itself first, so each button press
                                      // adds at most one slice.
                                      this.MouseLeftButtonUp -= mouseClick;
+                                     _pendingSliceClick = null;
                                      ViewModel.ZoomEnabled = zoomstate;
                                      // The pixel X is measured on the grid lines panel and
                                      // converted through the first X axis. The value passed on is
@@ -99,6 +110,7 @@ namespace SciChartSimpleControl.SciChartSurfaceControl.View
                                      ViewModel.AddSliceCommand.Execute(dataSliceValue);
                                      ViewModel.SelectionModifierEnabled = true;
                                  };
+                _pendingSliceClick = mouseClick;
                 this.MouseLeftButtonUp += mouseClick;
             }
         }
