@@ -28,7 +28,7 @@ namespace SciChartSimpleControl.SciChartSurfaceControl.Model
         /// </summary>
         public static IRenderableSeriesViewModel New(SeriesTypes type, double valueShift, IDataSeries dataSeries = null)
         {
-            var data = dataSeries ?? GetXyDataSeries(GetRanromWalk(valueShift));
+            var data = dataSeries ?? GetXyDataSeries(GetRandomWalk(valueShift));
             switch (type)
             {
                 case SeriesTypes.Column:
@@ -74,7 +74,7 @@ namespace SciChartSimpleControl.SciChartSurfaceControl.Model
         /// The fixed seed makes the demo data the same on every run.
         /// </summary>
         private static readonly Random Random = new Random(251916);
-        private static double[] GetRanromWalk(double valueShift)
+        private static double[] GetRandomWalk(double valueShift)
         {
             var last = 1.0;
             var data = new double[Count];
