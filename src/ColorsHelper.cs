@@ -11,7 +11,7 @@ namespace SciChartSimpleControl
     /// </summary>
     public class ColorsHelper
     {
-        public static string[] indexColorsTwo = { 
+        public static string[] indexColors = { 
 																"#0000FF", "#FF0000", "#00FF00", "#006401", "#010067", "#95003A", "#007DB5", "#FF00F6", "#774D00",
                                                                 "#0076FF", "#FF937E", "#71FFFE", "#FFA6FE", "#FFDB66", "#6A826C", "#FF029D", "#FE8900", "#7A4782",
 																"#7E2DD2", "#85A900", "#000000", "#FF0056", "#A42400", "#00AE7E", "#683D3B", "#BDC6FF", "#263400",
@@ -92,15 +92,15 @@ namespace SciChartSimpleControl
         private Color GetPredefinedColor()
         {
 
-	        int colorIndex = _random.Next(0, indexColorsTwo.Length);
-	        var pickedColor = (Color) ColorConverter.ConvertFromString(indexColorsTwo[colorIndex]);
+	        int colorIndex = _random.Next(0, indexColors.Length);
+	        var pickedColor = (Color) ColorConverter.ConvertFromString(indexColors[colorIndex]);
 	        if (!UsedColors.Contains(pickedColor))
 	        {
 		        UsedColors.Add(pickedColor);
 		        return pickedColor;
 	        }
 
-	        if (UsedColors.Count == indexColorsTwo.Length)
+	        if (UsedColors.Count == indexColors.Length)
 	        {
 		        return GetRandomColor();
 	        }
@@ -114,13 +114,13 @@ namespace SciChartSimpleControl
         /// </summary>
         public Color GetColor(Int32 index)
         {
-            if (index >= indexColorsTwo.Length || index < 0)
+            if (index >= indexColors.Length || index < 0)
             {
                 return GetRandomColor();
             }
             else
             {
-                var pickedColor = (Color)ColorConverter.ConvertFromString(indexColorsTwo[index]);
+                var pickedColor = (Color)ColorConverter.ConvertFromString(indexColors[index]);
                 return pickedColor;
 
             }

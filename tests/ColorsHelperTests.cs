@@ -8,7 +8,7 @@ namespace SciChartSimpleControl.Tests
     {
         private static Color Palette(int index)
         {
-            return (Color)ColorConverter.ConvertFromString(ColorsHelper.indexColorsTwo[index]);
+            return (Color)ColorConverter.ConvertFromString(ColorsHelper.indexColors[index]);
         }
 
         [Fact]
@@ -17,7 +17,7 @@ namespace SciChartSimpleControl.Tests
             var helper = new ColorsHelper();
 
             Assert.Equal(Palette(0), helper.GetColor(0));
-            Assert.Equal(Palette(ColorsHelper.indexColorsTwo.Length - 1), helper.GetColor(ColorsHelper.indexColorsTwo.Length - 1));
+            Assert.Equal(Palette(ColorsHelper.indexColors.Length - 1), helper.GetColor(ColorsHelper.indexColors.Length - 1));
             // A random colour keeps red or green at 200 or less.
             var outside = helper.GetColor(-1);
             Assert.True(outside.R <= 200 || outside.G <= 200);
@@ -27,7 +27,7 @@ namespace SciChartSimpleControl.Tests
         public void GetColor_hands_out_each_palette_colour_once_then_random_ones()
         {
             var helper = new ColorsHelper();
-            var length = ColorsHelper.indexColorsTwo.Length;
+            var length = ColorsHelper.indexColors.Length;
 
             var handedOut = Enumerable.Range(0, length).Select(i => helper.GetColor()).ToList();
 
