@@ -339,9 +339,9 @@ namespace SciChartSimpleControl.SciChartSurfaceControl.ViewModel
         {
             RenderableSeriesViewModels.Clear();
 
-            foreach (var referent in DataSeries)
+            foreach (var series in DataSeries)
             {
-                RenderableSeriesViewModels.Add(referent.RenderableSeries);
+                RenderableSeriesViewModels.Add(series.RenderableSeries);
             }
 
             // ZoomExtents is queued, so calling it twice in one rebuild is harmless.
@@ -350,9 +350,9 @@ namespace SciChartSimpleControl.SciChartSurfaceControl.ViewModel
 
         private void UpdateAdditionalRenderableSeries()
         {
-            foreach (var referent in AdditionalDataSeries)
+            foreach (var series in AdditionalDataSeries)
             {
-                RenderableSeriesViewModels.Add(referent.RenderableSeries);
+                RenderableSeriesViewModels.Add(series.RenderableSeries);
             }
 
             ZoomExtents();
@@ -366,22 +366,22 @@ namespace SciChartSimpleControl.SciChartSurfaceControl.ViewModel
         {
             if ((ValuesCollection.Count == 2) && (ValuesCollection[0].RawValue != null) && (ValuesCollection[1].RawValue != null))
             {
-                var values0 = ValuesCollection[0].RawValue;
-                var values1 = ValuesCollection[1].RawValue;
-                if (values0.Length != values1.Length)
+                var xValues = ValuesCollection[0].RawValue;
+                var yValues = ValuesCollection[1].RawValue;
+                if (xValues.Length != yValues.Length)
                 {
                     // Cuts the longer array to the shorter length so the two stay paired, for
                     // example lengths 5 and 3 give 3 points.
-                    var length = Math.Min(values0.Length, values1.Length);
-                    values0 = values0.Take(length).ToArray();
-                    values1 = values1.Take(length).ToArray();
+                    var length = Math.Min(xValues.Length, yValues.Length);
+                    xValues = xValues.Take(length).ToArray();
+                    yValues = yValues.Take(length).ToArray();
                 }
 
                 // Unsorted X has to be accepted because the X values come from data rather than an
                 // index.
-                var dataSeries1 = new XyDataSeries<double, double> {AcceptsUnsortedData = true};
-                dataSeries1.Append(values0, values1);
-                DataSeries.Add(new DataSeriesWithTypeViewModel(dataSeries1, ControlChartType, SelectedSeriesType, ColorsHelperInstance.GetColor(DataSeries.Count), false));
+                var dataSeries = new XyDataSeries<double, double> {AcceptsUnsortedData = true};
+                dataSeries.Append(xValues, yValues);
+                DataSeries.Add(new DataSeriesWithTypeViewModel(dataSeries, ControlChartType, SelectedSeriesType, ColorsHelperInstance.GetColor(DataSeries.Count), false));
             }
         }
 
@@ -398,12 +398,12 @@ namespace SciChartSimpleControl.SciChartSurfaceControl.ViewModel
                     continue;
                 }
 
-                var dataSeries1 = new XyDataSeries<DateTime, double>();
-                dataSeries1.Append(item.HistoricalValues.Select(x => x.Date), item.HistoricalValues.Select(x => x.Value));
+                var dataSeries = new XyDataSeries<DateTime, double>();
+                dataSeries.Append(item.HistoricalValues.Select(x => x.Date), item.HistoricalValues.Select(x => x.Value));
 
-                var DataSeries2 = new DataSeriesWithTypeViewModel(dataSeries1, ControlChartType, SelectedSeriesType, ColorsHelperInstance.GetColor(DataSeries.Count), false);
-                DataSeries2.RenderableSeries.DataSeries.SeriesName = item.SeriesName;
-                DataSeries.Add(DataSeries2);
+                var seriesWithType = new DataSeriesWithTypeViewModel(dataSeries, ControlChartType, SelectedSeriesType, ColorsHelperInstance.GetColor(DataSeries.Count), false);
+                seriesWithType.RenderableSeries.DataSeries.SeriesName = item.SeriesName;
+                DataSeries.Add(seriesWithType);
             }
         }
 
@@ -416,15 +416,15 @@ namespace SciChartSimpleControl.SciChartSurfaceControl.ViewModel
                     continue;
                 }
 
-                var dataSeries1 = new XyDataSeries<double, double>();
+                var dataSeries = new XyDataSeries<double, double>();
 
                 // X is the element index: an array of 4 gives X = 0, 1, 2, 3.
-                var xValues1 = Enumerable.Range(0, item.RawValue.Length).Select(x => (double)x);
-                dataSeries1.Append(xValues1, item.RawValue);
+                var xValues = Enumerable.Range(0, item.RawValue.Length).Select(x => (double)x);
+                dataSeries.Append(xValues, item.RawValue);
 
-                var DataSeries2 = new DataSeriesWithTypeViewModel(dataSeries1, ControlChartType, SelectedSeriesType, ColorsHelperInstance.GetColor(DataSeries.Count), false);
-                DataSeries2.RenderableSeries.DataSeries.SeriesName = item.SeriesName;
-                DataSeries.Add(DataSeries2);
+                var seriesWithType = new DataSeriesWithTypeViewModel(dataSeries, ControlChartType, SelectedSeriesType, ColorsHelperInstance.GetColor(DataSeries.Count), false);
+                seriesWithType.RenderableSeries.DataSeries.SeriesName = item.SeriesName;
+                DataSeries.Add(seriesWithType);
             }
         }
 
