@@ -85,7 +85,7 @@ namespace SciChartSimpleControl.SciChartSurfaceControl.View
             }
 
             // The zoom state is captured before it is forced on, so the handler can restore it.
-            bool zoomstate = ViewModel.ZoomEnabled;
+            bool zoomState = ViewModel.ZoomEnabled;
             if (SciChartSurfaceInstance.YAxes.Count != 0)
             {
                 ViewModel.ZoomEnabled = true;
@@ -99,14 +99,14 @@ namespace SciChartSimpleControl.SciChartSurfaceControl.View
                                      // adds at most one slice.
                                      this.MouseLeftButtonUp -= mouseClick;
                                      _pendingSliceClick = null;
-                                     ViewModel.ZoomEnabled = zoomstate;
+                                     ViewModel.ZoomEnabled = zoomState;
                                      // The pixel X is measured on the grid lines panel and
                                      // converted through the first X axis. The value passed on is
                                      // therefore a DateTime or a double, depending on that axis.
-                                     double SliceLineLocalX =
+                                     double sliceLineLocalX =
                                          arg.GetPosition(SciChartSurfaceInstance.GridLinesPanel).X;
                                      var dataSliceValue =
-                                         SciChartSurfaceInstance.XAxes[0].GetDataValue(SliceLineLocalX);
+                                         SciChartSurfaceInstance.XAxes[0].GetDataValue(sliceLineLocalX);
                                      ViewModel.AddSliceCommand.Execute(dataSliceValue);
                                      ViewModel.SelectionModifierEnabled = true;
                                  };
