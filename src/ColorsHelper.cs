@@ -28,9 +28,9 @@ namespace SciChartSimpleControl
         /// </summary>
         public static Color ChangeColorBrightness(Color color, double correctionFactor)
         {
-	        double red = (double)color.R;
-	        double green = (double)color.G;
-	        double blue = (double)color.B;
+	        double red = color.R;
+	        double green = color.G;
+	        double blue = color.B;
 
 	        if (correctionFactor < 0)
 	        {
@@ -79,8 +79,7 @@ namespace SciChartSimpleControl
 		        green = _random.Next(0, 255);
 	        }
 	        int blue = _random.Next(0, Math.Min(255,510 - red - green));
-	        Color pickedColor = Color.FromRgb((byte)red, (byte)green, (byte)blue);
-	        return pickedColor;
+	        return Color.FromRgb((byte)red, (byte)green, (byte)blue);
         
         }
 
@@ -120,8 +119,7 @@ namespace SciChartSimpleControl
             }
             else
             {
-                var pickedColor = (Color)ColorConverter.ConvertFromString(indexColors[index]);
-                return pickedColor;
+                return (Color)ColorConverter.ConvertFromString(indexColors[index]);
 
             }
         }

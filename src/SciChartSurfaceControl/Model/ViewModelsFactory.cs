@@ -61,7 +61,7 @@ namespace SciChartSimpleControl.SciChartSurfaceControl.Model
                         DataSeries = data,
                         StyleKey = "ScatterStyle",
                         DrawNaNAs = LineDrawMode.ClosedLines,
-                        ResamplingMode = (ResamplingMode.None),
+                        ResamplingMode = ResamplingMode.None,
                     };
             }
 

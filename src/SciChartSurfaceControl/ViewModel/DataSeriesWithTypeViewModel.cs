@@ -76,8 +76,7 @@ namespace SciChartSimpleControl.SciChartSurfaceControl.ViewModel
             // gets the same Stroke.
             if (partial)
             {
-                var _dataSeries = GetCutSeriesCopy();
-                RenderableSeries = ViewModelsFactory.New(SeriesType, 0, _dataSeries);
+                RenderableSeries = ViewModelsFactory.New(SeriesType, 0, GetCutSeriesCopy());
                 RenderableSeries.Stroke = Stroke;
             }
             else

@@ -183,8 +183,7 @@ namespace SciChartSimpleControl.SciChartSurfaceControl.ViewModel
 
             // Slices added while the type was Array or Radial hold a double X1 and have no date,
             // so they are skipped.
-            var dates = AnnotationsCollection.Select(x => x.X1).OfType<DateTime>().ToList();
-            return dates;
+            return AnnotationsCollection.Select(x => x.X1).OfType<DateTime>().ToList();
         }
 
         public ObservableCollection<IAxisViewModel> XAxes { get; set; }
@@ -479,8 +478,7 @@ namespace SciChartSimpleControl.SciChartSurfaceControl.ViewModel
         private bool AddCommandCanExecute(object param)
         {
             // SeriesTypes is an enum, so this comparison is always true.
-            var res = SelectedSeriesType != null;
-            return res;
+            return SelectedSeriesType != null;
         }
 
         private void ZoomExtentsCommandExecute(object param)
